@@ -1,0 +1,151 @@
+//
+// AsyncProcess:
+//
+//      This is a utility class that helps to simplify the writing
+//      of asynchronous processes. It wraps the System.Diagnostic.Process
+//
+using System;
+using System.IO;
+using System.Threading;
+using System.Diagnostics;
+using System.Text;
+
+namespace Lantedex.Utils
+{
+    /// <summary>
+    /// Streams redirected stdout and stderr to callbacks as text chunks, using chained asynchronous
+    /// reads.
+    /// </summary>
+    public class AsyncProcess : Process
+    {
+        public AsyncProcess()
+        {
+            _AsyncCallback = new AsyncCallback(ReadCompleted);
+        }
+
+        /// <summary>
+        /// Gives back the process even when Start returned false, so callers cannot tell from this
+        /// call whether it started.
+        /// </summary>
+        public static AsyncProcess Start(
+            AsyncProcessStartInfo inAsyncProcessStartInfo)
+        {
+
+            AsyncProcess asyncProcess = new AsyncProcess();
+            asyncProcess.StartInfo = inAsyncProcessStartInfo;
+            asyncProcess.Start();
+            return asyncProcess;
+        }
+        /// <summary>
+        /// The getter builds a new wrapper on every call, so changing the returned object does not
+        /// reach the process until it is assigned back.
+        /// </summary>
+        public new AsyncProcessStartInfo StartInfo
+        {
+            get
+            {
+                AsyncProcessStartInfo inAsyncProcessStartInfo =
+                    AsyncProcessStartInfo.Wrap(base.StartInfo);
+
+                inAsyncProcessStartInfo.StdOut = StdOut;
+                inAsyncProcessStartInfo.StdErr = StdErr;
+
+                return inAsyncProcessStartInfo;
+            }
+            set
+            {
+                base.StartInfo = AsyncProcessStartInfo.UnWrap(value);
+                StdOut = value.StdOut;
+                StdErr = value.StdErr;
+            }
+        }
+        /// <summary>
+        /// Both callbacks must be set, and the start info must redirect stdout and stderr, or
+        /// StandardOutput throws. Any exception is written to the console and reported as false.
+        /// </summary>
+        public new bool Start()
+        {
+            if (StdOut == null || StdErr == null)
+                return false;
+
+            bool started = false;
+
+            try
+            {
+                if (base.Start() == true)
+                {
+                    this.KickoffAsyncReading(this.StandardOutput.BaseStream, StdOut);
+                    this.KickoffAsyncReading(this.StandardError.BaseStream, StdErr);
+                    started = true;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+            }
+
+            return started;
+        }
+        public Action<string> StdOut { get; set; }
+        public Action<string> StdErr { get; set; }
+        public StreamWriter StdIn
+        {
+            get
+            {
+                return this.StandardInput;
+            }
+        }
+        private AsyncCallback _AsyncCallback;
+        #region Handling redirected StandardOutput and StandardError streams
+
+        public class StreamState
+        {
+            public const int DefaultBufferSize = 2048;
+
+            public Stream Stream;
+            public byte[] Buffer;
+            public Action<string> Callback;
+
+            public StreamState(Stream stream, Action<string> callback)
+            {
+                Buffer = new byte[DefaultBufferSize];
+                Stream = stream;
+                Callback = callback;
+            }
+        }
+
+        #endregion
+        /// <summary>
+        /// A read of zero bytes means the stream has ended, and the read chain stops there. Each
+        /// chunk is decoded as ASCII on its own, so bytes above 127 come out as '?'.
+        /// </summary>
+        private void ReadCompleted(IAsyncResult asyncResult)
+        {
+            var streamState = (StreamState)asyncResult.AsyncState;
+            var bytesRead = streamState.Stream.EndRead(asyncResult);
+
+            if (bytesRead > 0)
+            {
+                if (streamState.Callback != null)
+                    streamState.Callback(Encoding.ASCII.GetString(streamState.Buffer, 0, bytesRead));
+
+                // HACK: Seriously.  Dunno why, but if I don't put this sleep here the thread is too quick for the encoder/decoder
+                //       on the other end, and some of the output looks like "?V?c?l?o?c?i?t?y?:? ?5".  Once in a while, of course.
+                Thread.Sleep(20);
+                // Reuses the same buffer, which is safe only because the callback has already
+                // taken its string.
+                streamState.Stream.BeginRead(streamState.Buffer, 0, streamState.Buffer.Length, _AsyncCallback, streamState);
+            }
+        }
+
+        private void KickoffAsyncReading(Stream stream, Action<string> callback)
+        {
+            var streamState = new StreamState(stream, callback);
+
+            // HACK: Seriously.  Dunno why, but if I don't put this sleep here the thread is too quick for the encoder/decoder
+            //       on the other end, and some of the output looks like "?V?c?l?o?c?i?t?y?:? ?5".  Once in a while, of course.
+            Thread.Sleep(20);
+            stream.BeginRead(streamState.Buffer, 0, streamState.Buffer.Length, _AsyncCallback, streamState);
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.ComponentModel;
+
+namespace Lantedex.Utils
+{
+    public static class TypeConverterExtensions
+    {
+        public static TypeConverter Converter(this Type type)
+        {
+            return TypeDescriptor.GetConverter(type);
+        }
+        /// <summary>
+        /// Looks up the converter from the runtime instance, so a null item has no type to inspect.
+        /// </summary>
+        public static TypeConverter Converter<TItem>(this TItem item)
+        {
+            return TypeDescriptor.GetConverter(item);
+        }
+
+        /// <summary>
+        /// Uses invariant culture, so "1.5" keeps a dot whatever the thread culture.
+        /// </summary>
+        public static string ConvertToInvariantString<TItem>(this TItem item)
+        {
+            return TypeDescriptor.GetConverter(item).ConvertToInvariantString(item);
+        }
+        public static TItem ConvertFromInvariantString<TItem>(this string text)
+        {
+            return (TItem)
+                TypeDescriptor.GetConverter(typeof(TItem))
+                .ConvertFromInvariantString(text);
+        }
+        /// <summary>
+        /// Asks the item's converter to convert from the item itself and casts to string; this
+        /// throws when the converter cannot do that.
+        /// </summary>
+        public static string ConvertFrom<TItem>(this TItem item)
+        {
+            return (string)TypeDescriptor.GetConverter(item).ConvertFrom(item);
+        }
+        /// <summary>
+        /// Uses the current culture, unlike ConvertFromInvariantString.
+        /// </summary>
+        public static TItem ConvertFrom<TItem>(this string text)
+        {
+            return (TItem)TypeDescriptor.GetConverter(typeof(TItem)).ConvertFrom(text);
+        }
+    }
+}
