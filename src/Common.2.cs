@@ -521,9 +521,8 @@ namespace Lantedex.Utils
       if (code == TypeCode.String)
       {
         object[] arr = null;
-        // The cast to object[] yields null for value-type arrays such as int[].
         if (value.GetType().IsArray)
-          arr = value as object[];
+          arr = (value as System.Collections.IEnumerable).Cast<object>().ToArray();
         else
           arr = new object[] { value };
         // Example: { 1, 2 } is rendered as "{ 1, 2 }" using the given start, separator and end.

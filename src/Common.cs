@@ -71,7 +71,7 @@ namespace Lantedex.Utils
         /// <returns>count</returns>
         public static int Depth(Type type)
         {
-            return type == typeof(object) ? 0 : Depth(type.BaseType);
+            return type == typeof(object) ? 0 : 1 + Depth(type.BaseType);
         }
 
         /// <summary>
@@ -361,7 +361,7 @@ namespace Lantedex.Utils
                 {
                     if (i == types.Length - 1)
                     {
-                        objlist.Add(ConvertToType(type, values));
+                        objlist.Add(ConvertToType(type, values.Skip(i).ToArray()));
                     }
                     else
                     {
@@ -417,7 +417,7 @@ namespace Lantedex.Utils
             TypeConverter converter = null;
             ConstructorInfo ctor = null;
 
-            Type[] types = new[] { type.GetElementType() };
+            Type[] types = type.IsArray ? new[] { type.GetElementType() } : type.GetGenericArguments();
 
             if (type.IsArray)
             {
@@ -428,17 +428,17 @@ namespace Lantedex.Utils
             else if (type.IsGenericType)
             {
                 // generic nullable
-                if (type.Equals(typeof(Nullable<>)))
+                if (type.GetGenericTypeDefinition().Equals(typeof(Nullable<>)))
                 {
                     converter = new NullableConverter(type);
                 }
-                else if (type.Equals(typeof(List<>)))
+                else if (type.GetGenericTypeDefinition().Equals(typeof(List<>)))
                 {
                     // list converter
                     ctor = typeof(ListConverter<>).MakeGenericType(types).GetConstructor(Type.EmptyTypes);
                     converter = ctor.Invoke(null) as TypeConverter;
                 }
-                else if (type.Equals(typeof(Dictionary<,>)))
+                else if (type.GetGenericTypeDefinition().Equals(typeof(Dictionary<,>)))
                 {
                     // dictionary converter
                     ctor = typeof(DictionaryConverter<,>).MakeGenericType(types).GetConstructor(Type.EmptyTypes);
@@ -509,6 +509,7 @@ namespace Lantedex.Utils
                             output = tmp;
                         }
                     }
+                    success = true;
                 }
             }
 

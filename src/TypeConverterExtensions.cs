@@ -31,12 +31,12 @@ namespace Lantedex.Utils
                 .ConvertFromInvariantString(text);
         }
         /// <summary>
-        /// Asks the item's converter to convert from the item itself and casts to string; this
-        /// throws when the converter cannot do that.
+        /// Gives the item's text from its converter, in the current culture, as the overload below
+        /// reads it back.
         /// </summary>
         public static string ConvertFrom<TItem>(this TItem item)
         {
-            return (string)TypeDescriptor.GetConverter(item).ConvertFrom(item);
+            return TypeDescriptor.GetConverter(item).ConvertToString(item);
         }
         /// <summary>
         /// Uses the current culture, unlike ConvertFromInvariantString.
