@@ -34,7 +34,8 @@ namespace Lantedex.Utils
             Directory.CreateDirectory(dst);
             src.CopyFiles(dst);
             if (recursive)
-                src.CopyDirectories(dst, "*", recursive);
+                foreach (var dir in src.FindDirectories())
+                    dir.CopyDirectory(Path.Combine(dst, Path.GetFileName(dir)), recursive);
             return Directory.Exists(dst);
         }
         public static int CopyDirectories(this string src, string dst, string pattern, bool recursive = false)
@@ -48,15 +49,11 @@ namespace Lantedex.Utils
         }
 
         /// <summary>
-        /// Directory.Move relocates the whole tree first, so the later file and folder moves run
-        /// against a source that no longer exists.
+        /// Directory.Move relocates the whole tree, with or without recursive.
         /// </summary>
         public static bool MoveDirectory(this string src, string dst, bool recursive = false)
         {
             Directory.Move(src, dst);
-            src.MoveFiles(dst);
-            if (recursive)
-                src.MoveDirectories(dst, "*", recursive);
             return Directory.Exists(dst);
         }
         public static int MoveDirectories(this string src, string dst, string pattern, bool recursive = false)
