@@ -3,8 +3,6 @@ using System.Text;
 using Lantedex.Utils;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Lantedex.Utils.Tests
 {
     public class AsyncProcessTests

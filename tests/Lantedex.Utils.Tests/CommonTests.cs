@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Lantedex.Utils;
 using Xunit;
 
 namespace Lantedex.Utils.Tests
 {
-    public class CommonTests
+    [Flags]
+    public enum Color { None = 0, Red = 1, Green = 2, Blue = 4 }
+
+    public class CommonTests : TempFolder
     {
         public class Target
         {
@@ -20,6 +25,35 @@ namespace Lantedex.Utils.Tests
             public void OnlyNames(string[] names) { Names = names; }
         }
 
+        public class Person
+        {
+            public string Name { get; set; }
+            public int Age { get; set; }
+        }
+
+        public class Pet
+        {
+            public string Name { get; set; }
+            public long Age { get; set; }
+        }
+
+        [Fact]
+        public void AlphabetsAndBits()
+        {
+            Assert.Equal("abcdefghijklmnopqrstuvwxyz", new string(Common.atoz));
+            Assert.Equal("ABCDEFGHIJKLMNOPQRSTUVWXYZ", new string(Common.ATOZ));
+            Assert.Equal(new string('0', 29) + "101", Common.BitView(5));
+            Assert.Equal(new[] { 8, 4, 1 }, Common.ExtractFlags(13));
+        }
+
+        [Fact]
+        public void GetEmbeddedResource_ReadsTextOfTheCallersAssembly()
+        {
+            Assert.Equal("embedded text\n", this.GetEmbeddedResource("Lantedex.Utils.Tests.resource.txt"));
+            var ex = Assert.Throws<Exception>(() => this.GetEmbeddedResource("nope.txt"));
+            Assert.Equal("Embedded resource nope.txt doesn't exists", ex.Message);
+        }
+
         [Fact]
         public void TypeFacts_DepthAndVariableName()
         {
@@ -28,6 +62,35 @@ namespace Lantedex.Utils.Tests
             Assert.Equal(4, Common.Depth(typeof(ArgumentNullException)));
             var myVar = 1;
             Assert.Equal("myVar", Common.GetVariableName(() => myVar));
+        }
+
+        [Fact]
+        public void EnumNotation_RoundTrips()
+        {
+            Assert.Equal("Lantedex.Utils.Tests.Color.Red", Common.EnumToString(Color.Red));
+            Assert.Equal(Color.Red, Common.EnumFromString("Lantedex.Utils.Tests.Color.Red"));
+            Assert.Null(Common.EnumToString(null));
+        }
+
+        [Fact]
+        public void RunCommand_GivesStdoutThenStderr()
+        {
+            Assert.Equal("hello world", Common.RunCommand("/bin/echo", "hello world"));
+            Assert.Equal("out stderr = err", Common.RunCommand("/bin/sh", "-c \"echo out; echo err 1>&2\""));
+        }
+
+        [Fact]
+        public void RunProcess_GivesExitCodeAndEachLine()
+        {
+            var stdout = new List<string>();
+            var stderr = new List<string>();
+            int code = Common.RunProcess("/bin/sh", "-c \"echo a; echo b; echo c 1>&2; exit 3\"",
+                (s, e) => { lock (stdout) if (e.Data != null) stdout.Add(e.Data); },
+                (s, e) => { lock (stderr) if (e.Data != null) stderr.Add(e.Data); });
+
+            Assert.Equal(3, code);
+            Assert.Equal(new[] { "a", "b" }, stdout);
+            Assert.Equal(new[] { "c" }, stderr);
         }
 
         [Fact]
@@ -56,6 +119,8 @@ namespace Lantedex.Utils.Tests
 
             Common.InvokeSetMember(typeof(Target).GetMethod("OnlyNames"), t, "a", "b");
             Assert.Equal(new[] { "a", "b" }, t.Names);
+            Common.InvokeSetMember(typeof(Target).GetMethod("OnlyNames"), t, "a");
+            Assert.Equal(new[] { "a" }, t.Names);
         }
 
         [Fact]
@@ -74,6 +139,99 @@ namespace Lantedex.Utils.Tests
 
             Assert.False(Common.ParseArray<int>("5", ref output));
             Assert.Equal(new[] { "5" }, output);
+        }
+
+        [Fact]
+        public void Dates_WorkWeekAndOsFriendlyText()
+        {
+            Assert.Equal("202651", Common.GetWorkWeek(new DateTime(2026, 12, 14)));
+            Assert.Equal("202701", Common.GetWorkWeek(new DateTime(2026, 12, 29)));
+            Assert.DoesNotMatch("[/:]", Common.FormatDateTimeForOs(new DateTime(2026, 12, 14, 15, 4, 5)));
+        }
+
+        [Fact]
+        public void Patterns_FromWildcardsAndPaths()
+        {
+            Assert.Equal(@"^.*\.c.$", Common.WildcardToRegex("*.c?"));
+            Assert.Equal(@"a\\b", Common.StringToRegexPattern(@"a\b"));
+        }
+
+        [Fact]
+        public void FindFiles_FiltersBySizeAndExclusions()
+        {
+            var src = Tree("src", "x.txt", "a/y.txt", "a/z.log");
+            File.WriteAllBytes(At("src", "big.txt"), new byte[4096]);
+
+            Assert.Equal(new[] { "big.txt", "x.txt", "y.txt" },
+                Common.FindFiles(src, SearchOption.AllDirectories, true, "*.txt").OrderBy(f => f));
+            Assert.Equal(0.004, Common.GetFileSizeInMB(At("src", "big.txt")));
+            Assert.Equal(new[] { "x.txt", "y.txt" },
+                Common.FindFiles(src, SearchOption.AllDirectories, 0.001, true, "*.txt").OrderBy(f => f));
+            Assert.Equal(new[] { At("src", "big.txt"), At("src", "x.txt") },
+                Common.FindFiles(src, SearchOption.AllDirectories, new[] { "/a/" }, false, "*.txt").OrderBy(f => f));
+        }
+
+        [Fact]
+        public void FindFiles_MissingFolderIsNull_NoPatternThrows()
+        {
+            Assert.Null(Common.FindFiles(At("missing"), SearchOption.TopDirectoryOnly, false, "*"));
+            Assert.Throws<ArgumentException>(() => Common.FindFiles(Root, SearchOption.TopDirectoryOnly, false));
+        }
+
+        [Fact]
+        public void CopyFiles_Recursive_KeepsSubfolders()
+        {
+            var src = Tree("src", "x.txt", "a/y.txt");
+            Common.CopyFiles(src + "/", At("dst"), SearchOption.AllDirectories, "*.txt");
+            Assert.Equal(new[] { "a/y.txt", "x.txt" }, Files(At("dst")));
+        }
+
+        [Fact]
+        public void CopyFiles_Rename_OneOrSeveral()
+        {
+            var src = Tree("src", "x.txt", "y.txt");
+            Common.CopyFiles(src, At("one"), "renamed", SearchOption.TopDirectoryOnly, "x.txt");
+            Common.CopyFiles(src, At("all"), "renamed", SearchOption.TopDirectoryOnly, "*.txt");
+
+            Assert.Equal(new[] { "renamed.txt" }, Files(At("one")));
+            Assert.Equal(new[] { "renamed.x.txt", "renamed.y.txt" }, Files(At("all")));
+        }
+
+        [Fact]
+        public void MoveFilesAndDeleteFiles()
+        {
+            var src = Tree("src", "x.txt", "y.log");
+            Assert.Equal(new[] { At("dst", "x.txt") }, Common.MoveFiles(src, At("dst"), SearchOption.TopDirectoryOnly, "*.txt"));
+            Assert.Equal(new[] { "y.log" }, Files(src));
+
+            Common.DeleteFiles(src, SearchOption.TopDirectoryOnly, "*.log");
+            Assert.Empty(Files(src));
+        }
+
+        [Fact]
+        public void PropertyTables()
+        {
+            var p = new Person { Name = "Ann", Age = 3 };
+            Func<System.Reflection.PropertyInfo, bool> all = _ => true;
+
+            Assert.Equal(new[] { new KeyValuePair<string, object>("Name", "Ann"), new KeyValuePair<string, object>("Age", 3) },
+                Common.OutputKeyValuePairs(p, all));
+            Assert.True(Common.AssertNx2(Common.OutputObjectArraysNx2(p, all)));
+            Assert.False(Common.AssertNx2(null));
+            Assert.True(Common.Assert2xN(Common.OutputObjectArrays2xN(p, all)));
+            Assert.Equal(new[] { "Age" }, Common.GetPropertyNames(p, pi => pi.PropertyType == typeof(int)));
+            Assert.Empty(Common.GetFields(p, _ => true));
+        }
+
+        [Fact]
+        public void Clone_CopiesPropertiesOfSameNameAndType()
+        {
+            var pet = (Pet)new Person { Name = "Ann", Age = 3 }.CloneTo(new Pet { Age = 9 });
+            Assert.Equal("Ann", pet.Name);
+            Assert.Equal(9, pet.Age);
+
+            var person = (Person)new Person().CloneFrom(new Person { Name = "Bo", Age = 4 });
+            Assert.Equal(4, person.Age);
         }
     }
 }
