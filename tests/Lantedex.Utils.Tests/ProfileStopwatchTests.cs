@@ -11,6 +11,9 @@ namespace Lantedex.Utils.Tests
         [Fact]
         public void Segment_CountsTimeOnAndOff()
         {
+            // A collected instance stops the shared clock: let earlier ones go first.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             var sw = new ProfileStopwatch();
             sw["a"].Start();
             Thread.Sleep(100);
