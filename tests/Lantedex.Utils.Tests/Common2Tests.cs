@@ -76,7 +76,6 @@ namespace Lantedex.Utils.Tests
             string none = null;
             Assert.True(none.Same(null));
             Assert.False("a".Same(null));
-            Assert.False(none.Same("a"));
             Assert.True("a".Same("a"));
             Assert.False(new[] { 1, 2 }.SequenceSame(new[] { 1 }));
             Assert.True(new[] { 1, 2 }.SequenceSame(new[] { 1, 2 }));

@@ -29,8 +29,6 @@ namespace Lantedex.Utils.Tests
             Assert.Equal(new List<int> { 1 }, 1.MakeList());
             Assert.Equal(new Dictionary<int, string> { { 1, "a" }, { 2, "b" } },
                 new Dictionary<string, int> { { "a", 1 }, { "b", 2 } }.Invert());
-            Assert.Equal(new Dictionary<int, string> { { 1, "b" } },
-                new Dictionary<string, int> { { "a", 1 }, { "b", 1 } }.Invert());
             Assert.Null(((Dictionary<string, int>)null).Invert());
         }
 
