@@ -394,10 +394,6 @@ namespace Lantedex.Utils
   {
     #region Utilities
 
-    /// <summary>
-    /// typeof(Nullable&lt;&gt;) and typeof(List&lt;&gt;) are open generic definitions, so only
-    /// those exact definitions match here, never a closed type such as List&lt;int&gt;.
-    /// </summary>
     public static bool IsEnumerable(Type type)
     {
       bool isEnumerable = false;
@@ -405,9 +401,9 @@ namespace Lantedex.Utils
         isEnumerable = true;
       else if (type.IsGenericType)
       {
-        if (type.Equals(typeof(Nullable<>)))
+        if (type.GetGenericTypeDefinition().Equals(typeof(Nullable<>)))
           isEnumerable = true;
-        else if (type.Equals(typeof(List<>)))
+        else if (type.GetGenericTypeDefinition().Equals(typeof(List<>)))
           isEnumerable = true;
       }
 
@@ -419,9 +415,7 @@ namespace Lantedex.Utils
       TypeConverter converter = null;
 
       ConstructorInfo ctor = null;
-      // GetElementType is null for any type that is not an array, so the generic branches build
-      // their converters from a null argument.
-      Type[] args = new Type[] { type.GetElementType() };
+      Type[] args = type.IsArray ? new Type[] { type.GetElementType() } : type.GetGenericArguments();
 
       if (type.IsArray)
       {
@@ -430,18 +424,16 @@ namespace Lantedex.Utils
       }
       else if (type.IsGenericType)
       {
-        // As in IsEnumerable, this compares against the open definition rather than the type's
-        // generic definition.
-        if (type.Equals(typeof(Nullable<>)))
+        if (type.GetGenericTypeDefinition().Equals(typeof(Nullable<>)))
         {
           converter = new NullableConverter(type);
         }
-        else if (type.Equals(typeof(List<>)))
+        else if (type.GetGenericTypeDefinition().Equals(typeof(List<>)))
         {
           ctor = typeof(ListConverter<>).MakeGenericType(args).GetConstructor(Type.EmptyTypes);
           converter = ctor.Invoke(null) as TypeConverter;
         }
-        else if (type.Equals(typeof(Dictionary<,>)))
+        else if (type.GetGenericTypeDefinition().Equals(typeof(Dictionary<,>)))
         {
           ctor = typeof(DictionaryConverter<,>).MakeGenericType(args).GetConstructor(Type.EmptyTypes);
           converter = ctor.Invoke(null) as TypeConverter;
@@ -578,9 +570,7 @@ namespace Lantedex.Utils
           Guid guid = value.GetType().GUID;
           if ("5af00c2e-048b-3ab3-8ccd-548134771d38" != guid.ToString())
           {
-            // The value is cast to List<string>, so a list of another element type gives null
-            // here.
-            List<string> strings = value as List<string>;     //because we know what it is, its a string... don't need a third thunk
+            IEnumerable<object> strings = (value as System.Collections.IEnumerable).Cast<object>();
             convertTo = strings.Flatten("{ ", ", ", " }");
           }
         }

@@ -883,8 +883,10 @@ namespace Lantedex.Utils
         /// <returns>array of moved filenames</returns>
         public static string[] MoveFiles(string src, string dst, string rename, SearchOption option, double maxFileSize, string[] exclusions, params string[] patterns)
         {
+            var taken = FindFiles(src, option, maxFileSize, exclusions, false, patterns);
             var copied = CopyFiles(src, dst, rename, option, maxFileSize, exclusions, patterns);
-            var deleted = DeleteFiles(src, option, patterns);
+            foreach (var fname in taken)
+                File.Delete(fname);
             return copied;
         }
 

@@ -131,6 +131,22 @@ namespace Lantedex.Utils.Tests
         }
 
         [Fact]
+        public void GetConverter_ListRendersItsElements()
+        {
+            Assert.Equal("{ 1, 2 }", Common.GetConverter(typeof(List<int>)).ConvertToString(new List<int> { 1, 2 }));
+            Assert.Equal("{ a, b }", Common.GetConverter(typeof(List<string>)).ConvertToString(new List<string> { "a", "b" }));
+        }
+
+        [Fact]
+        public void Converters_BuildFromTheGenericArguments()
+        {
+            Assert.True(Converters.IsEnumerable(typeof(List<int>)));
+            var list = Assert.IsType<ListConverter<int>>(Converters.GetCoverter(typeof(List<int>)));
+            Assert.Equal(new List<int> { 4, 5 }, list.ConvertFrom(new[] { "4", "5" }));
+            Assert.IsType<System.ComponentModel.NullableConverter>(Converters.GetCoverter(typeof(int?)));
+        }
+
+        [Fact]
         public void ParseArray_ReadsBracedListsOnly()
         {
             object output = null;
@@ -206,6 +222,14 @@ namespace Lantedex.Utils.Tests
 
             Common.DeleteFiles(src, SearchOption.TopDirectoryOnly, "*.log");
             Assert.Empty(Files(src));
+        }
+
+        [Fact]
+        public void MoveFiles_LeavesExcludedFilesInPlace()
+        {
+            var src = Tree("src", "a.txt", "keep.txt");
+            Assert.Equal(new[] { At("dst", "a.txt") }, Common.MoveFiles(src, At("dst"), SearchOption.TopDirectoryOnly, new[] { "keep" }, "*.txt"));
+            Assert.Equal(new[] { "keep.txt" }, Files(src));
         }
 
         [Fact]
