@@ -105,6 +105,8 @@ namespace Lantedex.Utils
             public Stream Stream;
             public byte[] Buffer;
             public Action<string> Callback;
+            public Decoder Decoder = Encoding.UTF8.GetDecoder();
+            public char[] Chars = new char[Encoding.UTF8.GetMaxCharCount(DefaultBufferSize)];
 
             public StreamState(Stream stream, Action<string> callback)
             {
@@ -116,18 +118,27 @@ namespace Lantedex.Utils
 
         #endregion
         /// <summary>
-        /// A read of zero bytes means the stream has ended, and the read chain stops there. Each
-        /// chunk is decoded as ASCII on its own, so bytes above 127 come out as '?'.
+        /// A read of zero bytes means the stream has ended, and the read chain stops there. The
+        /// chunks are decoded as UTF-8, keeping a character split between two chunks whole.
         /// </summary>
         private void ReadCompleted(IAsyncResult asyncResult)
         {
             var streamState = (StreamState)asyncResult.AsyncState;
-            var bytesRead = streamState.Stream.EndRead(asyncResult);
+            int bytesRead;
+            try
+            {
+                bytesRead = streamState.Stream.EndRead(asyncResult);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+                return;
+            }
 
             if (bytesRead > 0)
             {
                 if (streamState.Callback != null)
-                    streamState.Callback(Encoding.ASCII.GetString(streamState.Buffer, 0, bytesRead));
+                    streamState.Callback(new string(streamState.Chars, 0, streamState.Decoder.GetChars(streamState.Buffer, 0, bytesRead, streamState.Chars, 0)));
 
                 // HACK: Seriously.  Dunno why, but if I don't put this sleep here the thread is too quick for the encoder/decoder
                 //       on the other end, and some of the output looks like "?V?c?l?o?c?i?t?y?:? ?5".  Once in a while, of course.

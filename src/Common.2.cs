@@ -227,9 +227,8 @@ namespace Lantedex.Utils
       if (File.Exists(filename))
         File.Delete(filename);
 
-      // Path.GetDirectoryName returns an empty string for a bare file name, which DirectoryInfo
-      // rejects, so the filename needs a directory part.
-      DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(filename));
+      // The full path gives a bare file name the current directory.
+      DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(Path.GetFullPath(filename)));
       if (!dirInfo.Exists)
         dirInfo.Create();
 

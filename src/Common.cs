@@ -10,6 +10,7 @@ namespace Lantedex.Utils
     using System.Text.RegularExpressions;
     using System.Reflection;
     using System.Diagnostics;
+    using System.Globalization;
     using System.IO;
     using System.ComponentModel;
     using System.Security;
@@ -54,7 +55,7 @@ namespace Lantedex.Utils
                     var buffer = new byte[stream.Length];
                     stream.Position = 0;
                     stream.Read(buffer, 0, (int)stream.Length);
-                    embeddedResource = Encoding.ASCII.GetString(buffer);
+                    embeddedResource = Encoding.UTF8.GetString(buffer).TrimStart('\uFEFF');
                 };
             }
             catch (Exception ex)
@@ -71,7 +72,7 @@ namespace Lantedex.Utils
         /// <returns>count</returns>
         public static int Depth(Type type)
         {
-            return type == typeof(object) ? 0 : 1 + Depth(type.BaseType);
+            return type.BaseType == null ? 0 : 1 + Depth(type.BaseType);
         }
 
         /// <summary>
@@ -121,6 +122,7 @@ namespace Lantedex.Utils
                 string type = m.Groups[1].Value;
                 string value = m.Groups[3].Value;
                 Type t = Assembly.GetCallingAssembly().GetType(type); // only works for types from calling assembly
+                if (t == null) return null;
                 foreach (var v in Enum.GetValues(t))
                 {
                     if (EnumToString(v as Enum) == type + @"." + value)
@@ -143,7 +145,7 @@ namespace Lantedex.Utils
         /// <param name="password">Securestring of username password</param>
         public static string RunCommand(string path, string args, string domain = null, string username = null, SecureString password = null)
         {
-            ProcessStartInfo psi = new ProcessStartInfo(Path.GetFileName(path), args)
+            ProcessStartInfo psi = new ProcessStartInfo(path, args)
             {
                 LoadUserProfile = true,
                 CreateNoWindow = true,
@@ -166,8 +168,8 @@ namespace Lantedex.Utils
                 {
                     process.StartInfo = psi;
                     process.EnableRaisingEvents = true;
-                    process.OutputDataReceived += (s, e) => sbout.Append(!String.IsNullOrEmpty(e.Data) ? e.Data : String.Empty);
-                    process.ErrorDataReceived += (s, e) => sberr.Append(!String.IsNullOrEmpty(e.Data) ? e.Data : String.Empty);
+                    process.OutputDataReceived += (s, e) => sbout.Append(e.Data != null ? (sbout.Length > 0 ? Environment.NewLine : String.Empty) + e.Data : String.Empty);
+                    process.ErrorDataReceived += (s, e) => sberr.Append(e.Data != null ? (sberr.Length > 0 ? Environment.NewLine : String.Empty) + e.Data : String.Empty);
 
                     process.Start();
                     process.BeginOutputReadLine();
@@ -199,7 +201,7 @@ namespace Lantedex.Utils
         {
             int ExitCode = unchecked((int)0xDEADBEEF);
 
-            ProcessStartInfo psi = new ProcessStartInfo(Path.GetFileName(path), args)
+            ProcessStartInfo psi = new ProcessStartInfo(path, args)
             {
                 LoadUserProfile = true,
                 CreateNoWindow = true,
@@ -542,11 +544,11 @@ namespace Lantedex.Utils
             int nyear = cyear + 1;
             DateTime tmp = dt.AddDays(-(int)dt.DayOfWeek); // normalize to begin on sunday so others end/start on sunday
 
-            if (DateTime.Parse(@"01-JAN-" + nyear.ToString()).Subtract(tmp).Days < 7)
+            if (DateTime.Parse(@"01-JAN-" + nyear.ToString(), CultureInfo.InvariantCulture).Subtract(tmp).Days < 7)
                 weeknumber = (nyear * 100 + 1).ToString();
             else
             {
-                DateTime firstDayOfCurrentYear = DateTime.Parse(@"01-JAN-" + cyear.ToString());
+                DateTime firstDayOfCurrentYear = DateTime.Parse(@"01-JAN-" + cyear.ToString(), CultureInfo.InvariantCulture);
                 int daysOffset = (int)firstDayOfCurrentYear.DayOfWeek;
                 DateTime firstWeekStart = firstDayOfCurrentYear.AddDays(-daysOffset); // normalize to begin on sunday so others end/start on sunday
                 TimeSpan span = dt.Subtract(firstWeekStart);
@@ -564,7 +566,7 @@ namespace Lantedex.Utils
         /// <returns>regex pattern</returns>
         public static string StringToRegexPattern(string str)
         {
-            return Regex.Replace(str, @"\\", "\\\\");
+            return Regex.Escape(str);
         }
 
         /// <summary>
@@ -770,7 +772,7 @@ namespace Lantedex.Utils
                         string rsrc = StringToRegexPattern(src),
                         rfile = StringToRegexPattern(Path.GetFileName(fname));
                         var dirstripped = Regex.Replace(fname, @"\A" + rsrc + @"|" + rfile + @"\Z", @"");
-                        toDir = Path.Combine(dst, dirstripped);
+                        toDir = Path.Combine(dst, dirstripped.TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
                     }
 
                     if (!Directory.Exists(toDir))
@@ -787,7 +789,7 @@ namespace Lantedex.Utils
                     else
                         toDir = Path.Combine(toDir, Path.GetFileName(fname));
                     if (Path.GetExtension(fname) == @".wtl")
-                        Path.ChangeExtension(toDir, ".wtl.xml");
+                        toDir = Path.ChangeExtension(toDir, ".wtl.xml");
 
                     var frompath = Path.GetFullPath(fname);
                     var topath = Path.GetFullPath(toDir);
@@ -800,6 +802,7 @@ namespace Lantedex.Utils
                     catch (Exception ex)
                     {
                         ex.Print();
+                        continue;
                     }
 
                     if (File.Exists(toDir))
@@ -883,7 +886,8 @@ namespace Lantedex.Utils
         /// <returns>array of moved filenames</returns>
         public static string[] MoveFiles(string src, string dst, string rename, SearchOption option, double maxFileSize, string[] exclusions, params string[] patterns)
         {
-            var taken = FindFiles(src, option, maxFileSize, exclusions, false, patterns);
+            var taken = FindFiles(src, option, maxFileSize, exclusions, false, patterns)
+                .Where(f => Path.GetFileNameWithoutExtension(f) != Assembly.GetEntryAssembly().GetName().Name).ToArray();
             var copied = CopyFiles(src, dst, rename, option, maxFileSize, exclusions, patterns);
             foreach (var fname in taken)
                 File.Delete(fname);

@@ -41,7 +41,7 @@ namespace Lantedex.Utils
         public static int CopyDirectories(this string src, string dst, string pattern, bool recursive = false)
         {
             // Counts only copies whose destination exists afterwards.
-            return src.FindDirectories(pattern, recursive).Select((dir) => dir.CopyDirectory(Path.Combine(dst, Path.GetFileName(dir)), recursive)).Count(b => b);
+            return src.FindDirectories(pattern).Select((dir) => dir.CopyDirectory(Path.Combine(dst, Path.GetFileName(dir)), recursive)).Count(b => b);
         }
         public static int CopyDirectories(this string src, string dst, Func<string, bool> selector = null)
         {
@@ -58,7 +58,7 @@ namespace Lantedex.Utils
         }
         public static int MoveDirectories(this string src, string dst, string pattern, bool recursive = false)
         {
-            return src.FindDirectories(pattern, recursive).Select((dir) => dir.MoveDirectory(Path.Combine(dst, Path.GetFileName(dir)), false)).Count(b => b);
+            return src.FindDirectories(pattern).Select((dir) => dir.MoveDirectory(Path.Combine(dst, Path.GetFileName(dir)), false)).Count(b => b);
         }
         public static int MoveDirectories(this string src, string dst, Func<string, bool> selector = null)
         {
@@ -74,11 +74,11 @@ namespace Lantedex.Utils
             return !Directory.Exists(path);
         }
         /// <summary>
-        /// dst is never used; only folders under src are deleted, each without recursion.
+        /// dst is never used; only folders under src are deleted, the deepest first.
         /// </summary>
         public static int DeleteDirectories(this string src, string dst, string pattern, bool recursive = false)
         {
-            return src.FindDirectories(pattern, recursive).Select((dir) => DirectoryExtensions.DeleteDirectory(dir)).Count(b => b);
+            return src.FindDirectories(pattern, recursive).Reverse().Select((dir) => DirectoryExtensions.DeleteDirectory(dir, recursive)).Count(b => b);
         }
         public static int DeleteDirectories(this string src, string dst, Func<string, bool> selector = null)
         {

@@ -26,9 +26,9 @@ namespace Lantedex.Utils
 		}
 		public static IDictionary<string, int> ToDictionary( this Enum enumeration )
 		{
-			// Unboxing to int needs an int-backed enum. A value of 0 matches every member.
+			// Unboxing to int needs an int-backed enum. A member equal to 0 is always listed.
 			int value = (int)(Object)enumeration;
-			var values = Enum.GetValues( enumeration.GetType() ).Cast<int>().Where( v => ( v & value ) == value ).ToDictionary( v => Enum.GetName( enumeration.GetType(), v ) );
+			var values = Enum.GetValues( enumeration.GetType() ).Cast<int>().Where( v => ( v & value ) == v ).ToDictionary( v => Enum.GetName( enumeration.GetType(), v ) );
 			return values;
 		}
 		public static IEnumerable<Enum> GetFlags( this Enum e )
@@ -53,6 +53,7 @@ namespace Lantedex.Utils
 				var enumValue = match.Groups[3].Value;
 				// Only the calling assembly is searched for the type.
 				var type = Assembly.GetCallingAssembly().GetType( enumType );
+				if ( type == null ) return null;
  
 				foreach ( Enum e in Enum.GetValues( type ) ) 
 				{

@@ -57,11 +57,11 @@ namespace Lantedex.Utils
         }
         public static TItem[] Head<TItem>(this TItem[] items, int count)
         {
-            return items.AsEnumerable().Head(count).ToArray();
+            return items.AsEnumerable().Head(count)?.ToArray();
         }
         public static List<TItem> Head<TItem>(this List<TItem> items, int count)
         {
-            return items.AsEnumerable().Head(count).ToList();
+            return items.AsEnumerable().Head(count)?.ToList();
         }
         
         public static string Last(this string s)
@@ -83,11 +83,11 @@ namespace Lantedex.Utils
         }
         public static TItem[] Last<TItem>(this TItem[] items, int count)
         {
-            return items.AsEnumerable().Last(count).ToArray();
+            return items.AsEnumerable().Last(count)?.ToArray();
         }
         public static List<TItem> Last<TItem>(this List<TItem> items, int count)
         {
-            return items.AsEnumerable().Last(count).ToList();
+            return items.AsEnumerable().Last(count)?.ToList();
         }
         
         public static string Tail(this string s)
@@ -101,11 +101,11 @@ namespace Lantedex.Utils
         }
         public static TItem[] Tail<TItem>(this TItem[] items)
         {
-            return items.AsEnumerable().Tail().ToArray();
+            return items.AsEnumerable().Tail()?.ToArray();
         }
         public static List<TItem> Tail<TItem>(this List<TItem> items)
         {
-            return items.AsEnumerable().Tail().ToList();
+            return items.AsEnumerable().Tail()?.ToList();
         }
 
         /// <summary>

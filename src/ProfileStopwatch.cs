@@ -3,12 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 
 namespace Lantedex.Utils
 {
     /// <summary>
     /// Segments and the stopwatch are static, so every instance shares them. Creating an instance
-    /// resets the shared clock, and collecting one stops it.
+    /// resets the shared clock, and collecting the last live one stops it.
     /// </summary>
     public class ProfileStopwatch : IEnumerable
     {
@@ -16,6 +17,7 @@ namespace Lantedex.Utils
 
         internal static Dictionary<Object, ProfileSegment> _Segments = new Dictionary<Object, ProfileSegment>();
         internal static Stopwatch _Stopwatch = new Stopwatch();
+        internal static int _Instances = 0;
 
         #endregion Static_Fields
 
@@ -23,12 +25,13 @@ namespace Lantedex.Utils
 
         public ProfileStopwatch()
         {
+            Interlocked.Increment(ref _Instances);
             this.Start();
         }
 
         ~ProfileStopwatch()
         {
-            this.Stop();
+            if (Interlocked.Decrement(ref _Instances) == 0) this.Stop();
         }
 
         #endregion Constructors
@@ -253,8 +256,6 @@ namespace Lantedex.Utils
 
             public TimeSpan TimeSpanOn
             {
-                // These are Stopwatch ticks, but TimeSpan reads them as 100 ns units, so the spans
-                // are right only when Stopwatch.Frequency is 10,000,000.
                 get { return new TimeSpan(TicksOn); }
             }
 
@@ -319,13 +320,13 @@ namespace Lantedex.Utils
 
             public void Start()
             {
-                LastStart = ProfileStopwatch._Stopwatch.ElapsedTicks;
+                LastStart = ProfileStopwatch._Stopwatch.Elapsed.Ticks;
                 this.AddTicks();
             }
 
             public void Stop()
             {
-                LastStop = ProfileStopwatch._Stopwatch.ElapsedTicks;
+                LastStop = ProfileStopwatch._Stopwatch.Elapsed.Ticks;
                 this.AddTicks();
             }
 

@@ -22,7 +22,7 @@ namespace Lantedex.Utils.Tests
         {
             var stdout = new StringBuilder();
             var stderr = new StringBuilder();
-            var info = ShellInfo("echo out; echo err 1>&2");
+            var info = ShellInfo("echo out é; echo err 1>&2");
             info.StdOut = s => { lock (stdout) stdout.Append(s); };
             info.StdErr = s => { lock (stderr) stderr.Append(s); };
 
@@ -30,7 +30,7 @@ namespace Lantedex.Utils.Tests
             process.WaitForExit();
             System.Threading.SpinWait.SpinUntil(() => stdout.Length > 0 && stderr.Length > 0, 5000);
 
-            Assert.Equal("out\n", stdout.ToString());
+            Assert.Equal("out é\n", stdout.ToString());
             Assert.Equal("err\n", stderr.ToString());
         }
 

@@ -36,6 +36,12 @@ namespace Lantedex.Utils.Tests
 
             GenericSerializer.SaveAs(new Animal { Name = "Ann" }, At("dir", "zoo.xml"));
             Assert.Equal("Ann", GenericSerializer.Open<Animal>(At("dir", "zoo.xml")).Name);
+
+            var cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Root);
+            try { GenericSerializer.SaveAs(new Animal { Name = "Bo" }, "bare.xml"); }
+            finally { Directory.SetCurrentDirectory(cwd); }
+            Assert.Equal("Bo", GenericSerializer.Open<Animal>(At("bare.xml")).Name);
         }
 
         [Fact]

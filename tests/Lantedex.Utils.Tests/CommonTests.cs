@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Lantedex.Utils;
@@ -49,7 +50,7 @@ namespace Lantedex.Utils.Tests
         [Fact]
         public void GetEmbeddedResource_ReadsTextOfTheCallersAssembly()
         {
-            Assert.Equal("embedded text\n", this.GetEmbeddedResource("Lantedex.Utils.Tests.resource.txt"));
+            Assert.Equal("embedded text é\n", this.GetEmbeddedResource("Lantedex.Utils.Tests.resource.txt"));
             var ex = Assert.Throws<Exception>(() => this.GetEmbeddedResource("nope.txt"));
             Assert.Equal("Embedded resource nope.txt doesn't exists", ex.Message);
         }
@@ -60,6 +61,7 @@ namespace Lantedex.Utils.Tests
             Assert.Equal(0, Common.Depth(typeof(object)));
             Assert.Equal(1, Common.Depth(typeof(string)));
             Assert.Equal(4, Common.Depth(typeof(ArgumentNullException)));
+            Assert.Equal(0, Common.Depth(typeof(IDisposable)));
             var myVar = 1;
             Assert.Equal("myVar", Common.GetVariableName(() => myVar));
         }
@@ -77,6 +79,17 @@ namespace Lantedex.Utils.Tests
         {
             Assert.Equal("hello world", Common.RunCommand("/bin/echo", "hello world"));
             Assert.Equal("out stderr = err", Common.RunCommand("/bin/sh", "-c \"echo out; echo err 1>&2\""));
+        }
+
+        [Fact]
+        public void RunCommandAndRunProcess_StartAnExecutableByItsFullPath()
+        {
+            var tool = At("tool.sh");
+            File.WriteAllText(tool, "#!/bin/sh\necho tool\n");
+            Common.RunCommand("/bin/chmod", "+x " + tool);
+
+            Assert.Equal("tool", Common.RunCommand(tool, ""));
+            Assert.Equal(0, Common.RunProcess(tool, ""));
         }
 
         [Fact]
@@ -162,6 +175,10 @@ namespace Lantedex.Utils.Tests
         {
             Assert.Equal("202651", Common.GetWorkWeek(new DateTime(2026, 12, 14)));
             Assert.Equal("202701", Common.GetWorkWeek(new DateTime(2026, 12, 29)));
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("ar-SA");
+            try { Assert.Equal("202651", Common.GetWorkWeek(new DateTime(2026, 12, 14))); }
+            finally { CultureInfo.CurrentCulture = culture; }
             Assert.DoesNotMatch("[/:]", Common.FormatDateTimeForOs(new DateTime(2026, 12, 14, 15, 4, 5)));
         }
 
@@ -200,6 +217,17 @@ namespace Lantedex.Utils.Tests
             var src = Tree("src", "x.txt", "a/y.txt");
             Common.CopyFiles(src + "/", At("dst"), SearchOption.AllDirectories, "*.txt");
             Assert.Equal(new[] { "a/y.txt", "x.txt" }, Files(At("dst")));
+            Common.CopyFiles(src, At("bare"), SearchOption.AllDirectories, "*.txt");
+            Assert.Equal(new[] { "a/y.txt", "x.txt" }, Files(At("bare")));
+            Common.CopyFiles(Tree("s(1)+", "x.txt", "a/y.txt") + "/", At("odd"), SearchOption.AllDirectories, "*.txt");
+            Assert.Equal(new[] { "a/y.txt", "x.txt" }, Files(At("odd")));
+        }
+
+        [Fact]
+        public void CopyFiles_WtlFileGetsAnXmlExtension()
+        {
+            Common.CopyFiles(Tree("src", "m.wtl"), At("dst"), SearchOption.TopDirectoryOnly, "*.wtl");
+            Assert.Equal(new[] { "m.wtl.xml" }, Files(At("dst")));
         }
 
         [Fact]
@@ -227,9 +255,10 @@ namespace Lantedex.Utils.Tests
         [Fact]
         public void MoveFiles_LeavesExcludedFilesInPlace()
         {
-            var src = Tree("src", "a.txt", "keep.txt");
+            var self = System.Reflection.Assembly.GetEntryAssembly().GetName().Name + ".txt";
+            var src = Tree("src", "a.txt", "keep.txt", self);
             Assert.Equal(new[] { At("dst", "a.txt") }, Common.MoveFiles(src, At("dst"), SearchOption.TopDirectoryOnly, new[] { "keep" }, "*.txt"));
-            Assert.Equal(new[] { "keep.txt" }, Files(src));
+            Assert.Equal(new[] { "keep.txt", self }.OrderBy(f => f), Files(src));
         }
 
         [Fact]

@@ -40,6 +40,21 @@ namespace Lantedex.Utils.Tests
         }
 
         [Fact]
+        public void Directories_RecursiveKeepEachTreeWhole()
+        {
+            var src = Tree("src", TreeFiles);
+            Assert.Equal(1, src.CopyDirectories(At("copy"), "*", true));
+            Assert.Equal(new[] { "a/b/z.txt", "a/y.txt" }, Files(At("copy")));
+
+            Directory.CreateDirectory(At("moved"));
+            Assert.Equal(1, src.MoveDirectories(At("moved"), "*", true));
+            Assert.Equal(new[] { "a/b/z.txt", "a/y.txt" }, Files(At("moved")));
+
+            Assert.Equal(2, At("moved").DeleteDirectories(null, "*", true));
+            Assert.Empty(Directory.GetFileSystemEntries(At("moved")));
+        }
+
+        [Fact]
         public void DeleteDirectoryAndParent()
         {
             var src = Tree("src", TreeFiles);

@@ -12,7 +12,7 @@ namespace Lantedex.Utils.Tests
             Assert.Equal(new System.Enum[] { Color.None, Color.Red, Color.Blue }, (Color.Red | Color.Blue).GetFlags());
             Assert.Equal("Lantedex.Utils.Tests.Color.Blue", Color.Blue.EnumToString());
             Assert.Equal(Color.Blue, "Lantedex.Utils.Tests.Color.Blue".StringToEnum());
-            Assert.Equal(new Dictionary<string, int> { { "Blue", 4 } }, Color.Blue.ToDictionary());
+            Assert.Equal(new Dictionary<string, int> { { "None", 0 }, { "Red", 1 }, { "Blue", 4 } }, (Color.Red | Color.Blue).ToDictionary());
         }
 
         [Fact]

@@ -29,6 +29,9 @@ namespace Lantedex.Utils.Tests
             Assert.Null(Enumerable.Empty<int>().Last(1));
             Assert.Null(Enumerable.Empty<int>().Tail());
             Assert.Empty(new[] { 1 }.AsEnumerable().Tail());
+            Assert.Null(new int[0].Head(1));
+            Assert.Null(new List<int>().Last(1));
+            Assert.Null(new int[0].Tail());
             Assert.Null(((string)null).Head());
             Assert.Null("".Last(1));
             Assert.Null("".Tail());

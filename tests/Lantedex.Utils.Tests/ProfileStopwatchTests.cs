@@ -11,10 +11,13 @@ namespace Lantedex.Utils.Tests
         [Fact]
         public void Segment_CountsTimeOnAndOff()
         {
-            // A collected instance stops the shared clock: let earlier ones go first.
+            var sw = new ProfileStopwatch();
+            // Collecting another instance leaves the shared clock running.
+            var other = new Thread(() => new ProfileStopwatch());
+            other.Start();
+            other.Join();
             GC.Collect();
             GC.WaitForPendingFinalizers();
-            var sw = new ProfileStopwatch();
             sw["a"].Start();
             Thread.Sleep(100);
             sw["a"].Stop();
