@@ -34,8 +34,7 @@ namespace Lantedex.Utils
             Directory.CreateDirectory(dst);
             src.CopyFiles(dst);
             if (recursive)
-                foreach (var dir in src.FindDirectories())
-                    dir.CopyDirectory(Path.Combine(dst, Path.GetFileName(dir)), recursive);
+                src.CopyDirectories(dst, "*", recursive);
             return Directory.Exists(dst);
         }
         public static int CopyDirectories(this string src, string dst, string pattern, bool recursive = false)
