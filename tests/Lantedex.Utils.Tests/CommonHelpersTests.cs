@@ -14,7 +14,7 @@ namespace Lantedex.Utils.Tests
     public class Dog : Animal { public bool Barks; }
     public class Zoo { public Animal Star; }
 
-    public class Common2Tests : TempFolder
+    public class CommonHelpersTests : TempFolder
     {
         [Fact]
         public void FileCreationDateComparer_SortsOlderFirst()
