@@ -2,7 +2,7 @@
 // AsyncProcess:
 //
 //      This is a utility class that helps to simplify the writing
-//      of asynchronous processes. It wraps the System.Diagnostic.Process
+//      of asynchronous processes. It wraps the System.Diagnostics.Process
 //
 using System;
 using System.IO;
@@ -44,13 +44,13 @@ namespace Lantedex.Utils
         {
             get
             {
-                AsyncProcessStartInfo inAsyncProcessStartInfo =
+                AsyncProcessStartInfo asyncProcessStartInfo =
                     AsyncProcessStartInfo.Wrap(base.StartInfo);
 
-                inAsyncProcessStartInfo.StdOut = StdOut;
-                inAsyncProcessStartInfo.StdErr = StdErr;
+                asyncProcessStartInfo.StdOut = StdOut;
+                asyncProcessStartInfo.StdErr = StdErr;
 
-                return inAsyncProcessStartInfo;
+                return asyncProcessStartInfo;
             }
             set
             {

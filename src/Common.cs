@@ -199,7 +199,7 @@ namespace Lantedex.Utils
         /// <param name="args">arguments</param>
         public static int RunProcess(string path, string args, Action<object, DataReceivedEventArgs> stdout = null, Action<object, DataReceivedEventArgs> stderr = null)
         {
-            int ExitCode = unchecked((int)0xDEADBEEF);
+            int exitCode = unchecked((int)0xDEADBEEF);
 
             ProcessStartInfo psi = new ProcessStartInfo(path, args)
             {
@@ -232,7 +232,7 @@ namespace Lantedex.Utils
                     process.BeginOutputReadLine();
                     process.BeginErrorReadLine();
                     process.WaitForExit();
-                    ExitCode = process.ExitCode;
+                    exitCode = process.ExitCode;
                 }
             }
             catch (Exception ex)
@@ -241,7 +241,7 @@ namespace Lantedex.Utils
                 throw ex;
             }
 
-            return ExitCode;
+            return exitCode;
         }
 
         public const double BYTES_PER_MB = 1048576;
@@ -919,14 +919,14 @@ namespace Lantedex.Utils
         /// <summary>
         /// Assert 2d Nx2 array can be used
         /// </summary>
-        /// <param name="targetectArrayNx2"></param>
+        /// <param name="objectArrayNx2"></param>
         /// <returns>bool</returns>
-        public static bool AssertNx2(object[][] targetectArrayNx2)
+        public static bool AssertNx2(object[][] objectArrayNx2)
         {
             // this is a Nx2 array
-            if (targetectArrayNx2.IsNullOrEmpty())
+            if (objectArrayNx2.IsNullOrEmpty())
                 return false;
-            else if (!(targetectArrayNx2[0] != null && targetectArrayNx2[0].Length == 2))
+            else if (!(objectArrayNx2[0] != null && objectArrayNx2[0].Length == 2))
                 return false;
 
             return true;
@@ -935,14 +935,14 @@ namespace Lantedex.Utils
         /// <summary>
         /// Assert 2d 2xN array can be used
         /// </summary>
-        /// <param name="targetectArray2xN"></param>
+        /// <param name="objectArray2xN"></param>
         /// <returns>bool</returns>
-        public static bool Assert2xN(object[][] targetectArray2xN)
+        public static bool Assert2xN(object[][] objectArray2xN)
         {
             // this is a 2xN array
-            if (targetectArray2xN.IsNullOrEmpty())
+            if (objectArray2xN.IsNullOrEmpty())
                 return false;
-            else if (!(targetectArray2xN.GetLength(0) == 2))
+            else if (!(objectArray2xN.GetLength(0) == 2))
                 return false;
 
             return true;

@@ -569,8 +569,8 @@ namespace Lantedex.Utils
           Guid guid = value.GetType().GUID;
           if ("5af00c2e-048b-3ab3-8ccd-548134771d38" != guid.ToString())
           {
-            IEnumerable<object> strings = (value as System.Collections.IEnumerable).Cast<object>();
-            convertTo = strings.Flatten("{ ", ", ", " }");
+            IEnumerable<object> items = (value as System.Collections.IEnumerable).Cast<object>();
+            convertTo = items.Flatten("{ ", ", ", " }");
           }
         }
       }

@@ -171,7 +171,7 @@ namespace Lantedex.Utils
             private long _LastStop;
             private long _Iterations;
             private long _TicksOn;
-            private long _TickOff;
+            private long _TicksOff;
 
             #endregion Fields
 
@@ -219,8 +219,8 @@ namespace Lantedex.Utils
 
             public long TicksOff
             {
-                get { return _TickOff; }
-                set { _TickOff = value; }
+                get { return _TicksOff; }
+                set { _TicksOff = value; }
             }
 
             /// <summary>
