@@ -72,7 +72,7 @@ namespace Lantedex.Utils
 
             try
             {
-                if (base.Start() == true)
+                if (base.Start())
                 {
                     this.KickoffAsyncReading(this.StandardOutput.BaseStream, StdOut);
                     this.KickoffAsyncReading(this.StandardError.BaseStream, StdErr);

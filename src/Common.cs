@@ -155,7 +155,7 @@ namespace Lantedex.Utils
                 WorkingDirectory = Path.GetDirectoryName(Path.GetFullPath(path)),
                 Domain = !domain.IsNullOrEmpty() ? domain : null,
                 UserName = !username.IsNullOrEmpty() ? username : null,
-                Password = password != null ? password : null,
+                Password = password,
             };
 
             string ret = String.Empty, stderr = String.Empty;
@@ -679,7 +679,7 @@ namespace Lantedex.Utils
             double mbsize = 0;
             FileInfo fi = new FileInfo(filename);
             mbsize += fi.Length;
-            double filesize = (double)(mbsize / BYTES_PER_MB);
+            double filesize = mbsize / BYTES_PER_MB;
             filesize = Math.Round(filesize, 3); // 3 decimal places
             return filesize;
         }
@@ -791,10 +791,6 @@ namespace Lantedex.Utils
                     if (Path.GetExtension(fname) == @".wtl")
                         toDir = Path.ChangeExtension(toDir, ".wtl.xml");
 
-                    var frompath = Path.GetFullPath(fname);
-                    var topath = Path.GetFullPath(toDir);
-                    var fromdir = Path.GetDirectoryName(frompath);
-                    var todir = Path.GetDirectoryName(topath);
                     try
                     {
                         File.Copy(fname, toDir, true);
@@ -950,14 +946,12 @@ namespace Lantedex.Utils
 
         public static PropertyInfo[] GetProperties(object target, Func<PropertyInfo, bool> predicate)
         {
-            PropertyInfo[] ptys = target.GetType().GetProperties().Where(predicate).ToArray();
-            return ptys;
+            return target.GetType().GetProperties().Where(predicate).ToArray();
         }
 
         public static FieldInfo[] GetFields(object target, Func<FieldInfo, bool> predicate)
         {
-            FieldInfo[] fdls = target.GetType().GetFields().Where(predicate).ToArray();
-            return fdls;
+            return target.GetType().GetFields().Where(predicate).ToArray();
         }
 
         public static KeyValuePair<string, object>[] OutputKeyValuePairs(object target, Func<PropertyInfo, bool> predicate)

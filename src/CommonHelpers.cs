@@ -31,15 +31,12 @@ namespace Lantedex.Utils
     public int Compare(string file1, string file2)
     {
       int sortorder = 0;
-      string str = "";
       try
       {
         FileInfo f1 = new FileInfo(file1);
         FileInfo f2 = new FileInfo(file2);
         DateTime dateTime1 = f1.CreationTime;
         DateTime dateTime2 = f2.CreationTime;
-        // This text is built on every call but never returned or written anywhere.
-        str = "DateTime1: " + f1.CreationTime + " DateTime2: " + f2.CreationTime + ">> ";
         sortorder = DateTime.Compare(dateTime1, dateTime2);
       }
       catch (Exception ex)

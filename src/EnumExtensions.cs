@@ -28,8 +28,7 @@ namespace Lantedex.Utils
 		{
 			// Unboxing to int needs an int-backed enum. A member equal to 0 is always listed.
 			int value = (int)(Object)enumeration;
-			var values = Enum.GetValues( enumeration.GetType() ).Cast<int>().Where( v => ( v & value ) == v ).ToDictionary( v => Enum.GetName( enumeration.GetType(), v ) );
-			return values;
+			return Enum.GetValues( enumeration.GetType() ).Cast<int>().Where( v => ( v & value ) == v ).ToDictionary( v => Enum.GetName( enumeration.GetType(), v ) );
 		}
 		public static IEnumerable<Enum> GetFlags( this Enum e )
 		{

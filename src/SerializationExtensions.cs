@@ -70,8 +70,7 @@ namespace Lantedex.Utils
             {
                 if (xmlOrFile.Contains('<'))
                 {
-                    string xml = xmlOrFile;
-                    using (StringReader reader = new StringReader(xml))
+                    using (StringReader reader = new StringReader(xmlOrFile))
                     {
                         deser = (TItem)Serializer<TItem>().Deserialize(reader);
                     }
@@ -81,7 +80,6 @@ namespace Lantedex.Utils
                     Path.GetExtension(xmlOrFile) == XML_EXT
                 )
                 {
-                    string file = Path.GetFullPath(xmlOrFile);
                     using (StreamReader reader = new StreamReader(xmlOrFile))
                     {
                         deser = (TItem)Serializer<TItem>().Deserialize(reader);
@@ -92,9 +90,7 @@ namespace Lantedex.Utils
         }
         public static TItem Deserialize<TItem>(this XmlReader reader)
         {
-            TItem deser = default(TItem);
-            deser = (TItem)Serializer<TItem>().Deserialize(reader);
-            return deser;
+            return (TItem)Serializer<TItem>().Deserialize(reader);
         }
 	}
 }

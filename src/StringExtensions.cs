@@ -57,8 +57,7 @@ namespace Lantedex.Utils
 		}
 		public static string Uppers( this string text )
 		{
-			string result = text.ToCharArray().Uppers().AsString();
-			return result;
+			return text.ToCharArray().Uppers().AsString();
 		}
 		public static string Lowers( this string text )
 		{
@@ -66,8 +65,7 @@ namespace Lantedex.Utils
 		}
 		public static char[] Uppers( this char[] chars )
 		{
-			var uppers = chars.Where( c => char.IsUpper( c ) ).ToArray();
-			return uppers;
+			return chars.Where( c => char.IsUpper( c ) ).ToArray();
 		}
 
 		public static char[] Lowers( this char[] chars )

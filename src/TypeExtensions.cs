@@ -76,8 +76,7 @@ namespace Lantedex.Utils
                         baseType != null && baseType != objType;
                         baseType = baseType.BaseType)
                     {
-                        // The loop condition already excludes null, so this repeats that check.
-                        if (baseType != null && test.Equals(baseType))
+                        if (test.Equals(baseType))
                         {
                             isType = true;
                             break;
