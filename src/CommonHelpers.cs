@@ -742,7 +742,7 @@ namespace Lantedex.Utils
 {
   public static class DataExtensions
   {
-    #region Head and Tail
+    #region Columns
 
     /// <summary>
     /// Collects one column's values from every row of its table, in row order; a column detached
@@ -771,7 +771,7 @@ namespace Lantedex.Utils
 
     #endregion
 
-    #region Debugging
+    #region ForEach
 
     public static void ForEach(this DataSet ds, Action<DataTable> action)
     {
